@@ -1,0 +1,1 @@
+<%@ Application Inherits="ASPGridVS2010.Global" %>
