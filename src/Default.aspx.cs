@@ -143,8 +143,7 @@ namespace ASPGridVS2010
 
         /// <summary>
         /// Nine passes add six orders each, so 54 rows in all. OrderIDs start at 10001. j rises by
-        /// 5 per pass while 6 IDs are used, so the last ID of one pass equals the first of the next
-        /// (10006 twice).
+        /// 6 per pass, as 6 IDs are used, so each order has its own ID (10001 to 10054).
         /// </summary>
         private void BindDataSource()
         {
@@ -152,16 +151,16 @@ namespace ASPGridVS2010
             for (int i = 1; i < 10; i++)
             {
 
-                // Freight grows with i. Total is cost plus 2.3*i for every customer, whatever its
-                // freight rate; for example, i=2 gives ANATR freight 6.6 and total 2004.6.
+                // Freight grows with i. Total is cost plus the order's own freight; for example,
+                // i=2 gives ANATR freight 6.6 and total 2006.6.
                 order.Add(new Orders(j + 1, "ALFKI", "open", 2.3 * i, 1000, 166, 1000 + 2.3 * i));
-                order.Add(new Orders(j + 2, "ANATR", "close", 3.3 * i, 2000, 333, 2000 + 2.3 * i));
-                order.Add(new Orders(j + 3, "ANTON", "open", 4.3 * i, 3000, 500, 3000 + 2.3 * i));
-                order.Add(new Orders(j + 4, "BLONP", "open", 5.3 * i, 4000, 666, 4000 + 2.3 * i));
-                order.Add(new Orders(j + 5, "BOLID", "open", 6.3 * i, 5000, 833, 5000 + 2.3 * i));
-                order.Add(new Orders(j + 6, "TARTS", "close", 7.3 * i, 6000, 1000, 6000 + 2.3 * i));
+                order.Add(new Orders(j + 2, "ANATR", "close", 3.3 * i, 2000, 333, 2000 + 3.3 * i));
+                order.Add(new Orders(j + 3, "ANTON", "open", 4.3 * i, 3000, 500, 3000 + 4.3 * i));
+                order.Add(new Orders(j + 4, "BLONP", "open", 5.3 * i, 4000, 666, 4000 + 5.3 * i));
+                order.Add(new Orders(j + 5, "BOLID", "open", 6.3 * i, 5000, 833, 5000 + 6.3 * i));
+                order.Add(new Orders(j + 6, "TARTS", "close", 7.3 * i, 6000, 1000, 6000 + 7.3 * i));
                 
-                j = j + 5;
+                j = j + 6;
             }
             OrdersGrid.DataSource = order;
             OrdersGrid.DataBind();

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -26,7 +27,12 @@ public class SiteTests
         string page = await client.GetStringAsync("/");
         Assert.Equal(new[] { "OrderID", "CustomerID", "Status", "Freight", "Cost", "Average", "Total" }, Regex.Matches(page, "<th scope=\"col\">(\\w+)</th>").Select(m => m.Groups[1].Value));
         var rows = Regex.Matches(page, "<tr>\\s*((?:<td>[^<]*</td>)+)").Select(m => Regex.Matches(m.Groups[1].Value, "<td>([^<]*)</td>").Select(c => c.Groups[1].Value).ToArray()).ToList();
-        Assert.Equal(54, rows.Count);
+        Assert.Equal(Enumerable.Range(10001, 54).Select(i => i.ToString()), rows.Select(r => r[0]));
+        foreach (var row in rows)
+        {
+            double[] n = row.Skip(3).Select(v => double.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+            Assert.Equal(n[1] + n[0], n[3], 6);
+        }
     }
 
     [Fact]
