@@ -21,6 +21,33 @@ public class SiteTests
         client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, CookieContainer = cookies }) { BaseAddress = Site };
     }
 
+    bool SignedIn => cookies.GetCookies(Site)[".MONOAUTH"] != null;
+
+    /// <summary>
+    /// Posts the form of a page fetched from url, with its hidden fields, and the fields whose
+    /// names end in "$" + key set to the values given as key, value, key, value...
+    /// </summary>
+    async Task<HttpResponseMessage> Submit(string url, string page, params string[] fields)
+    {
+        var data = Regex.Matches(page, "name=\"(__\\w+)\" id=\"\\w+\" value=\"([^\"]*)\"").ToDictionary(m => m.Groups[1].Value, m => m.Groups[2].Value);
+        for (int i = 0; i < fields.Length; i += 2)
+        {
+            data[Regex.Match(page, "name=\"([^\"]*\\$" + fields[i] + ")\"").Groups[1].Value] = fields[i + 1];
+        }
+        string action = WebUtility.HtmlDecode(Regex.Match(page, "action=\"([^\"]*)\"").Groups[1].Value);
+        return await client.PostAsync(new Uri(new Uri(Site, url), action), new FormUrlEncodedContent(data));
+    }
+
+    async Task<HttpResponseMessage> Post(string url, params string[] fields) => await Submit(url, await client.GetStringAsync(url), fields);
+
+    Task<HttpResponseMessage> Register(string name, string returnUrl = "") =>
+        Post("Account/Register.aspx?ReturnUrl=" + Uri.EscapeDataString(returnUrl), "UserName", name, "Password", "secret1", "ConfirmPassword", "secret1", "Email", "a@b.c", "StepNextButtonButton", "Create User");
+
+    Task<HttpResponseMessage> LogIn(string name, string password, string returnUrl = "") =>
+        Post("Account/Login.aspx?ReturnUrl=" + Uri.EscapeDataString(returnUrl), "UserName", name, "Password", password, "LoginButton", "Log In");
+
+    static string NewName() => "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
+
     [Fact]
     public async Task HomeShowsTheOrdersGrid()
     {
@@ -41,5 +68,46 @@ public class SiteTests
         string page = await client.GetStringAsync("About.aspx");
         Assert.Contains("<h2>About</h2>", page);
         Assert.Contains(">Home</a>", page);
+    }
+
+    [Theory]
+    [InlineData("/About.aspx", "/About.aspx")]
+    [InlineData("//host", "/")]
+    [InlineData("/\\host", "/")]
+    [InlineData("http://host/", "/")]
+    public async Task RegisterSignsInAndRedirectsToALocalReturnUrlOnly(string returnUrl, string location)
+    {
+        var response = await Register(NewName(), returnUrl);
+        Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+        Assert.Equal(location, response.Headers.Location.OriginalString);
+        Assert.True(SignedIn);
+    }
+
+    [Fact]
+    public async Task RegisterRefusesATakenOrEmptyName()
+    {
+        string name = NewName();
+        await Register(name);
+        string page = await (await Register(name)).Content.ReadAsStringAsync();
+        Assert.Contains("Please enter a different user name.", page);
+        var other = new SiteTests();
+        page = await (await other.Register("")).Content.ReadAsStringAsync();
+        Assert.Contains("User Name is required.", page);
+        Assert.False(other.SignedIn);
+    }
+
+    [Fact]
+    public async Task LogInChecksThePasswordAndReturns()
+    {
+        string name = NewName();
+        await new SiteTests().Register(name);
+        string page = await client.GetStringAsync("Account/Login.aspx?ReturnUrl=" + Uri.EscapeDataString("/About.aspx?a=1&b=2"));
+        Assert.Contains("Register.aspx?ReturnUrl=%2fAbout.aspx%3fa%3d1%26b%3d2", page, StringComparison.OrdinalIgnoreCase);
+        page = await (await LogIn(name, "wrong1")).Content.ReadAsStringAsync();
+        Assert.Contains("Your login attempt was not successful.", page);
+        Assert.False(SignedIn);
+        var response = await LogIn(name, "secret1", "/About.aspx?a=1&b=2");
+        Assert.Equal("/About.aspx?a=1&b=2", response.Headers.Location.OriginalString);
+        Assert.True(SignedIn);
     }
 }
