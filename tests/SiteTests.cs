@@ -110,4 +110,21 @@ public class SiteTests
         Assert.Equal("/About.aspx?a=1&b=2", response.Headers.Location.OriginalString);
         Assert.True(SignedIn);
     }
+
+    [Fact]
+    public async Task ChangePasswordNeedsSignInAndTheCurrentPassword()
+    {
+        var response = await client.GetAsync("Account/ChangePassword.aspx");
+        Assert.Equal("/Account/Login.aspx?ReturnUrl=%2fAccount%2fChangePassword.aspx", response.Headers.Location.OriginalString);
+        string name = NewName();
+        await Register(name);
+        const string url = "Account/ChangePassword.aspx";
+        string page = await (await Post(url, "CurrentPassword", "wrong1", "NewPassword", "secret2", "ConfirmNewPassword", "secret2", "ChangePasswordPushButton", "Change Password")).Content.ReadAsStringAsync();
+        Assert.Contains("Password incorrect or New Password invalid.", page);
+        page = await (await Post(url, "CurrentPassword", "secret1", "NewPassword", "secret2", "ConfirmNewPassword", "secret2", "ChangePasswordPushButton", "Change Password")).Content.ReadAsStringAsync();
+        response = await Submit(url, page, "ContinuePushButton", "Continue");
+        Assert.Contains("Your password has been changed.", await client.GetStringAsync(response.Headers.Location));
+        Assert.NotEqual(HttpStatusCode.Found, (await new SiteTests().LogIn(name, "secret1")).StatusCode);
+        Assert.Equal("/Default.aspx", (await new SiteTests().LogIn(name, "secret2")).Headers.Location.OriginalString);
+    }
 }
