@@ -114,14 +114,14 @@ public class SiteTests
     [Fact]
     public async Task ChangePasswordNeedsSignInAndTheCurrentPassword()
     {
-        var response = await client.GetAsync("Account/ChangePassword.aspx");
+        const string url = "Account/ChangePassword.aspx";
+        var response = await client.GetAsync(url);
         Assert.Equal("/Account/Login.aspx?ReturnUrl=%2fAccount%2fChangePassword.aspx", response.Headers.Location.OriginalString);
         string name = NewName();
         await Register(name);
-        const string url = "Account/ChangePassword.aspx";
-        string page = await (await Post(url, "CurrentPassword", "wrong1", "NewPassword", "secret2", "ConfirmNewPassword", "secret2", "ChangePasswordPushButton", "Change Password")).Content.ReadAsStringAsync();
-        Assert.Contains("Password incorrect or New Password invalid.", page);
-        page = await (await Post(url, "CurrentPassword", "secret1", "NewPassword", "secret2", "ConfirmNewPassword", "secret2", "ChangePasswordPushButton", "Change Password")).Content.ReadAsStringAsync();
+        async Task<string> Change(string current) => await (await Post(url, "CurrentPassword", current, "NewPassword", "secret2", "ConfirmNewPassword", "secret2", "ChangePasswordPushButton", "Change Password")).Content.ReadAsStringAsync();
+        Assert.Contains("Password incorrect or New Password invalid.", await Change("wrong1"));
+        string page = await Change("secret1");
         response = await Submit(url, page, "ContinuePushButton", "Continue");
         Assert.Contains("Your password has been changed.", await client.GetStringAsync(response.Headers.Location));
         Assert.NotEqual(HttpStatusCode.Found, (await new SiteTests().LogIn(name, "secret1")).StatusCode);
